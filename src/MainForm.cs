@@ -80,7 +80,7 @@ namespace InfoPathFormInsideViewer
         private void initializeListView()
         {
             this.lstvwMap.GridLines = true;
-            this.lstvwMap.View = View.Details;
+            this.lstvwMap.View = System.Windows.Forms.View.Details;
             this.lstvwMap.FullRowSelect = true;
             this.lstvwMap.Sorting = SortOrder.Ascending;
             this.lstvwMap.ShowItemToolTips = true;
