@@ -216,9 +216,24 @@ namespace InfoPathFormInsideViewer.DAL
             return controlList;
         }
 
+        /// <summary>
+        /// Finds the binding of the control in its view and returns the element of the main data
+        /// source that the binding's last step names, or null when there is none.
+        /// </summary>
         public Element GetAssociatedElement(Control control)
         {
-            throw new NotImplementedException();
+            ViewFileHelper viewHelper = new ViewFileHelper(LoadViewDocument(control.ParentView.FilePath));
+            string binding = viewHelper.GenerateControlDatasourceBindingDictionary().FirstOrDefault(c => c.Value == control.ID).Key;
+            if (binding == null)
+            {
+                return null;
+            }
+
+            string elementNameWithPrefix = binding.Substring(binding.LastIndexOf("/") + 1);
+            List<DataSource> dataSourceList = GetDataSources(InfoPathFormApp.Load(control.FolderPath));
+            return dataSourceList.Where(ds => ds.Name == "Main")
+                .SelectMany(ds => GetAllElements(ds))
+                .FirstOrDefault(element => element.NameWithNamespacePrefix == elementNameWithPrefix);
         }
 
         /// <summary>

@@ -83,7 +83,10 @@ namespace InfoPathFormInsideViewer.Service
         {
             Element element = _dal.GetAssociatedElement(control);
 
-            element.Service = this;
+            if (element != null)
+            {
+                element.Service = this;
+            }
 
             return element;
         }
