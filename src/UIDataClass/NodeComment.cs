@@ -72,6 +72,7 @@ namespace InfoPathFormInsideViewer.UIDataClass
                                       new XAttribute("createdTime", DateTime.Now.ToString()),
                                       new XAttribute("sourceFolderPath", _souceFolderPath),
                                       new XElement("nodeComments")));
+                _isNewForm = false;
             }
             //找到相关信息
 
