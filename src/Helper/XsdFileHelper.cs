@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Xml;
 using System.Xml.Schema;
 
 namespace InfoPathFormInsideViewer.Helper
@@ -15,9 +16,8 @@ namespace InfoPathFormInsideViewer.Helper
         public XsdFileHelper(TextReader xsdFileContent)
         {
             XmlSchemaSet schemaSet = new XmlSchemaSet();
-            schemaSet.Add(XmlSchema.Read(xsdFileContent, null));
+            _schema = schemaSet.Add(XmlSchema.Read(xsdFileContent, null));
             schemaSet.Compile();
-            _schema = schemaSet.Schemas().Cast<XmlSchema>().First();
         }
 
         /// <summary>
@@ -74,13 +74,13 @@ namespace InfoPathFormInsideViewer.Helper
         /// </summary>
         public static string GetElementNameWithNamespacePrefix(XmlSchemaObject obj)
         {
-            System.Xml.XmlQualifiedName qualifiedName = IsXmlObjectElement(obj) ? ((XmlSchemaElement)obj).QualifiedName : ((XmlSchemaAttribute)obj).QualifiedName;
+            XmlQualifiedName qualifiedName = IsXmlObjectElement(obj) ? ((XmlSchemaElement)obj).QualifiedName : ((XmlSchemaAttribute)obj).QualifiedName;
             string name = qualifiedName.Name;
             if (!string.IsNullOrEmpty(qualifiedName.Namespace))
             {
                 for (XmlSchemaObject scope = obj; scope != null; scope = scope.Parent)
                 {
-                    System.Xml.XmlQualifiedName declaration = scope.Namespaces.ToArray().FirstOrDefault(ns => ns.Namespace == qualifiedName.Namespace && ns.Name != string.Empty);
+                    XmlQualifiedName declaration = scope.Namespaces.ToArray().FirstOrDefault(ns => ns.Namespace == qualifiedName.Namespace && ns.Name != string.Empty);
                     if (declaration != null)
                     {
                         name = declaration.Name + ":" + name;
