@@ -47,6 +47,11 @@ namespace InfoPathFormInsideViewer.Helper
         /// </summary>
         public List<XmlSchemaObject> GetChildElementsAndAttributes(XmlSchemaElement element)
         {
+            return childElementsAndAttributes(element);
+        }
+
+        private static List<XmlSchemaObject> childElementsAndAttributes(XmlSchemaElement element)
+        {
             List<XmlSchemaObject> children = new List<XmlSchemaObject>();
             XmlSchemaComplexType complexType = element.ElementSchemaType as XmlSchemaComplexType;
             if (complexType != null)
@@ -96,13 +101,8 @@ namespace InfoPathFormInsideViewer.Helper
         /// </summary>
         public static string GetElementAndAttributeType(XmlSchemaObject obj)
         {
-            List<XmlSchemaObject> childElements = new List<XmlSchemaObject>();
-            XmlSchemaComplexType complexType = IsXmlObjectElement(obj) ? ((XmlSchemaElement)obj).ElementSchemaType as XmlSchemaComplexType : null;
-            if (complexType != null)
-            {
-                collectParticleElements(complexType.ContentTypeParticle, childElements);
-            }
-            return childElements.Count > 0 ? "Group" : "Field";
+            bool holdsChildElements = IsXmlObjectElement(obj) && childElementsAndAttributes((XmlSchemaElement)obj).Any(IsXmlObjectElement);
+            return holdsChildElements ? "Group" : "Field";
         }
 
         /// <summary>
