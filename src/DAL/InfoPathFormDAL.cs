@@ -317,14 +317,18 @@ namespace InfoPathFormInsideViewer.DAL
         /// </summary>
         protected virtual string LoadDataSourceDocument(string dsFilePath)
         {
-            StreamReader sr = new StreamReader(dsFilePath);
-            return sr.ReadToEnd();
+            using (StreamReader sr = new StreamReader(dsFilePath))
+            {
+                return sr.ReadToEnd();
+            }
         }
 
         protected virtual string LoadViewDocument(string viewFilePath)
         {
-            StreamReader sr = new StreamReader(viewFilePath);
-            return sr.ReadToEnd();
+            using (StreamReader sr = new StreamReader(viewFilePath))
+            {
+                return sr.ReadToEnd();
+            }
         }
 
         /// <summary>

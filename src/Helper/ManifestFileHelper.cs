@@ -24,9 +24,10 @@ namespace InfoPathFormInsideViewer.Helper
         /// </summary>
         public ManifestFileHelper(string manifestFilePath)
         {
-            StreamReader sr = new StreamReader(manifestFilePath);
-            _manifestDoc = XDocument.Load(sr);
-            sr.Close();
+            using (StreamReader sr = new StreamReader(manifestFilePath))
+            {
+                _manifestDoc = XDocument.Load(sr);
+            }
         }
 
         /// <summary>

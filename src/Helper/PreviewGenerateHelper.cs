@@ -75,8 +75,11 @@ namespace InfoPathFormInsideViewer.Helper
 
         private static XmlReader processViewXSL(string xslFilePath, List<IViewXSLProcessor> processors)
         {
-            StreamReader sr = new StreamReader(xslFilePath);
-            string content = sr.ReadToEnd();
+            string content;
+            using (StreamReader sr = new StreamReader(xslFilePath))
+            {
+                content = sr.ReadToEnd();
+            }
 
             foreach (IViewXSLProcessor processor in processors)
             {
