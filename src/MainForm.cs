@@ -1002,6 +1002,11 @@ namespace InfoPathFormInsideViewer
 
             this.Text = this.Text.Replace(" - Initializing...", "");
 
+            if (e.Error != null)
+            {
+                this.showErrorMessage(e.Error.Message);
+            }
+
             // If previewed, leave the preview area untouched.
             if (this._cachedViewHTML.Count == 0)
             {
