@@ -509,7 +509,7 @@ namespace InfoPathFormInsideViewer
 
                 if (boundControls.Count == 0)
                 {
-                    DataGridSource currentItem_1 = this.createDataGridSource(
+                    DataGridSource currentItem = this.createDataGridSource(
                         ele.DataSource.InternalName,
                         "N/A",
                         ele.NameWithNamespacePrefix,
@@ -520,23 +520,23 @@ namespace InfoPathFormInsideViewer
                         string.IsNullOrEmpty(ele.DataType) ? "N/A" : ele.DataType,
                         ele.FolderPath,
                         selectedNode.FullPath);
-                    ListViewItem lvis_1 = createListViewItem(
-                        currentItem_1.DataSource,
-                        currentItem_1.CurrentNodeFullPath,
-                        currentItem_1.Control,
-                        currentItem_1.ElementName,
-                        currentItem_1.ElementType,
-                        currentItem_1.DataType,
-                        currentItem_1.ViewName,
-                        currentItem_1.ViewInternalName);
+                    ListViewItem lvis = createListViewItem(
+                        currentItem.DataSource,
+                        currentItem.CurrentNodeFullPath,
+                        currentItem.Control,
+                        currentItem.ElementName,
+                        currentItem.ElementType,
+                        currentItem.DataType,
+                        currentItem.ViewName,
+                        currentItem.ViewInternalName);
 
-                    this.lstvwMap.Items.Add(lvis_1);
+                    this.lstvwMap.Items.Add(lvis);
                 }
                 else
                 {
                     foreach (Model.Control c in boundControls)
                     {
-                        DataGridSource currentItem_2 = this.createDataGridSource(
+                        DataGridSource currentItem = this.createDataGridSource(
                         ele.DataSource.InternalName,
                         c.ID,
                         ele.NameWithNamespacePrefix,
@@ -547,19 +547,19 @@ namespace InfoPathFormInsideViewer
                         string.IsNullOrEmpty(ele.DataType) ? "N/A" : ele.DataType,
                         ele.FolderPath,
                         selectedNode.FullPath);
-                        ListViewItem lvis_2 = createListViewItem(
-                            currentItem_2.DataSource,
-                            currentItem_2.CurrentNodeFullPath,
-                            currentItem_2.Control,
-                            currentItem_2.ElementName,
-                            currentItem_2.ElementType,
-                            currentItem_2.DataType,
-                            currentItem_2.ViewName,
-                            currentItem_2.ViewInternalName);
+                        ListViewItem lvis = createListViewItem(
+                            currentItem.DataSource,
+                            currentItem.CurrentNodeFullPath,
+                            currentItem.Control,
+                            currentItem.ElementName,
+                            currentItem.ElementType,
+                            currentItem.DataType,
+                            currentItem.ViewName,
+                            currentItem.ViewInternalName);
 
-                        lvis_2.Tag = currentItem_2;
+                        lvis.Tag = currentItem;
 
-                        this.lstvwMap.Items.Add(lvis_2);
+                        this.lstvwMap.Items.Add(lvis);
                     }
                 }
             }
