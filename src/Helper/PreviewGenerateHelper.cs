@@ -86,9 +86,7 @@ namespace InfoPathFormInsideViewer.Helper
                 content = processor.Process(content);
             }
 
-            StringReader sReader = new StringReader(content);
-            XmlReader xslReader = XmlReader.Create(sReader);
-            return xslReader;
+            return XmlReader.Create(new StringReader(content));
         }
 
     }
